@@ -11,6 +11,7 @@ public class Level
 	{
 		Application.LoadLevel(level);
 		PlayerPrefs.SetInt("LevelNo", level);
+		// A new game starts unpaused.
 		TimeController.isGamePaused = false;
 
 		truckparking = Trigger("truckparking", true, 0, 10);

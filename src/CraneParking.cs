@@ -78,8 +78,11 @@ public class CraneParking : MonoBehaviour {
 				}
 		}
     void OnCollisionEnter(Collision Col){
-				if(Col.collider.tag=="Civilian")
+				// The first civilian hit ends the level: later hits neither replay the death
+				// nor open the failure dialog again.
+				if(Col.collider.tag=="Civilian" && end == false)
 				{
+						end = true;
 						Col.gameObject.GetComponent<Animation>().Play("Death");
 						Col.gameObject.GetComponent<hoMove>().StopAllCoroutines();
 

@@ -104,8 +104,8 @@ public class truck_detection :MonoBehaviour {
 			crane.transform.rotation = crane_rumtime.transform.rotation;
 
 
-			// Started by name, so renaming dalay breaks this call without a compile error.
-			StartCoroutine("dalay");
+			// Started by name, so renaming delay breaks this call without a compile error.
+			StartCoroutine("delay");
 
 						p=true;
 				}
@@ -118,7 +118,7 @@ public class truck_detection :MonoBehaviour {
 	/// Runs about two seconds after parking, then switches play from the truck to the crane and
 	/// places the containers.
 	/// </summary>
-	IEnumerator dalay()
+	IEnumerator delay()
 	{
 		yield return new WaitForSeconds(2.02f);
 		crane_arrow.SetActive(true);

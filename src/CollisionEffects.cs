@@ -8,7 +8,7 @@ public class CollisionEffects : MonoBehaviour {
 
     public GameObject[] playerBuses;
     GameObject player;
-    int x;
+    int hits;
 
 	// Use this for initialization
 	void Start () {
@@ -16,7 +16,7 @@ public class CollisionEffects : MonoBehaviour {
         // The BusNo preference must be a valid index into playerBuses; an out-of-range value
         // throws here and leaves player null for every later trigger.
         player = playerBuses[PlayerPrefs.GetInt("BusNo")];
-        x = 0;
+        hits = 0;
 	}
 	
 	// Update is called once per frame
@@ -28,7 +28,7 @@ public class CollisionEffects : MonoBehaviour {
     {
         // Once three hits are counted, every exit from any trigger forces the final damage state,
         // regardless of the collider's tag; the counter never goes past three.
-        if (x == 3)
+        if (hits == 3)
         {
             // Player model children 0 to 4 are mutually exclusive visuals: exactly one is enabled
             // per branch, and child 3 is the one kept after the third hit.
@@ -48,10 +48,10 @@ public class CollisionEffects : MonoBehaviour {
         }
         // Front, back and side branches each add one hit, so any mix of three exits reaches the
         // final state on the next exit, not on the third one itself.
-        if (col.gameObject.tag == "PFCol" && x!=3)
+        if (col.gameObject.tag == "PFCol" && hits!=3)
         {
             Debug.Log("in PFCol");
-            x++;
+            hits++;
             Debug.Log(col.transform.name);
             player.transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).gameObject.SetActive(false);
             player.transform.GetChild(0).transform.GetChild(0).transform.GetChild(1).gameObject.SetActive(true);
@@ -65,10 +65,10 @@ public class CollisionEffects : MonoBehaviour {
             gameObject.transform.root.transform.GetChild(0).transform.GetChild(0).transform.GetChild(7).gameObject.SetActive(false);
             gameObject.transform.root.transform.GetChild(0).transform.GetChild(0).transform.GetChild(8).gameObject.SetActive(false);
         }
-        if (col.gameObject.tag == "PBCol" && x!=3)
+        if (col.gameObject.tag == "PBCol" && hits!=3)
         {
             Debug.Log("in PbackCol");
-            x++;
+            hits++;
             player.transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).gameObject.SetActive(true);
             player.transform.GetChild(0).transform.GetChild(0).transform.GetChild(1).gameObject.SetActive(false);
             player.transform.GetChild(0).transform.GetChild(0).transform.GetChild(2).gameObject.SetActive(false);
@@ -81,10 +81,10 @@ public class CollisionEffects : MonoBehaviour {
             gameObject.transform.root.transform.GetChild(0).transform.GetChild(0).transform.GetChild(7).gameObject.SetActive(false);
             gameObject.transform.root.transform.GetChild(0).transform.GetChild(0).transform.GetChild(8).gameObject.SetActive(false);
         }
-        if (col.gameObject.tag == "PSCol" && x!=3)
+        if (col.gameObject.tag == "PSCol" && hits!=3)
         {
             Debug.Log("in PsideCol");
-            x++;
+            hits++;
             player.transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).gameObject.SetActive(false);
             player.transform.GetChild(0).transform.GetChild(0).transform.GetChild(1).gameObject.SetActive(false);
             player.transform.GetChild(0).transform.GetChild(0).transform.GetChild(2).gameObject.SetActive(true);

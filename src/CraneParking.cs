@@ -15,8 +15,8 @@ public class CraneParking : MonoBehaviour {
 		public GameObject main, mainref;
 		public GameObject Craneplayer, Mainpositionplayer;
 		private  SmoothFollow smoothFollowScript;
-		bool p;
-		bool q;
+		bool atParking;
+		bool atBackParking;
 		int i;
 
 		public bool end;
@@ -36,9 +36,9 @@ public class CraneParking : MonoBehaviour {
 		void OnTriggerEnter (Collider col)
 		{
 
-				// p and q alternate so each bay triggers once before the other bay is used; the
-				// bay trigger is also hidden.
-				if (col.collider.name == "Parking" && p == false) {
+				// atParking and atBackParking alternate so each bay triggers once before the other
+				// bay is used; the bay trigger is also hidden.
+				if (col.collider.name == "Parking" && atParking == false) {
 						col.collider.gameObject.SetActive (false);
 						transform.rigidbody.isKinematic = true;
 						loaderarrow.SetActive (false);
@@ -54,10 +54,10 @@ public class CraneParking : MonoBehaviour {
 		
 						Craneplayer.SetActive (true);
 		
-						p = true;
-						q = false;
+						atParking = true;
+						atBackParking = false;
 				}
-				if (col.collider.name == "Back_Parking" && q == false) {
+				if (col.collider.name == "Back_Parking" && atBackParking == false) {
 						GameObject.FindWithTag ("MainCamera").SendMessageUpwards ("SetTar");
 						col.collider.gameObject.SetActive (false);
 						transform.rigidbody.isKinematic = true;
@@ -71,8 +71,8 @@ public class CraneParking : MonoBehaviour {
 			transform.rotation = mainref.transform.rotation;
 						GameObject.FindWithTag ("MainCamera").SendMessageUpwards ("SetTar");
 						Mainpositionplayer.SetActive (true);
-						q = true;
-						p = false;
+						atBackParking = true;
+						atParking = false;
 						// Counts completed returns to the back bay.
 						i = i + 1;
 				}

@@ -12,7 +12,7 @@ public class truck_detection :MonoBehaviour {
 	/// <summary>
 	/// Set once the parking trigger has been handled, so later trigger entries are ignored.
 	/// </summary>
-	bool p;
+	bool parked;
 	public GameObject[] controls;
 	public GameObject back_truck;
 	public GameObject crane;
@@ -50,8 +50,8 @@ public class truck_detection :MonoBehaviour {
 	public void OnTriggerEnter(Collider col)
 	{
 		
-		// The trigger object is deactivated and p set, so this branch runs at most once per load.
-		if(col.collider.name=="truckparking" && !p)
+		// The trigger object is deactivated and parked set, so this branch runs at most once per load.
+		if(col.collider.name=="truckparking" && !parked)
 		{
 			
 			Debug.Log("truck parking1");
@@ -107,7 +107,7 @@ public class truck_detection :MonoBehaviour {
 			// Started by name, so renaming delay breaks this call without a compile error.
 			StartCoroutine("delay");
 
-						p=true;
+						parked=true;
 				}
 	
 	

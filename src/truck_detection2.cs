@@ -9,7 +9,7 @@ public class truck_detection2 :MonoBehaviour {
 	
 	public GameObject truck_parking;
 	public Transform truck_par_obj;
-	bool p;
+	bool parked;
 	
 	public GameObject level4_change2;
 	public GameObject[] controls;
@@ -38,8 +38,8 @@ public class truck_detection2 :MonoBehaviour {
 	
 	public void OnTriggerEnter(Collider col)
 	{
-		// p is never set here, so this trigger can fire again; i1 counts the entries.
-		if(col.collider.name=="truckparking2" && !p)
+		// parked is never set here, so this trigger can fire again; i1 counts the entries.
+		if(col.collider.name=="truckparking2" && !parked)
 		{
 			
 			i1++;

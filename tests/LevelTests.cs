@@ -23,7 +23,7 @@ public class LevelTests
 	// The camera sits at its offset from what it follows once a frame has run.
 	static void AssertFollows(Level level, GameObject target)
 	{
-		level.Run(0.02f);
+		level.Run(Host.frameSeconds);
 		Assert.Equal(target.transform.position + level.mainCamera.GetComponent<SmoothFollow>().offset, level.mainCamera.transform.position);
 	}
 
